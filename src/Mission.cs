@@ -1,0 +1,5 @@
+public class Mission
+{
+    public string varName;
+    public int missionValue;
+}

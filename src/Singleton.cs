@@ -1,0 +1,4 @@
+public class Singleton<T> where T : class, new()
+{
+    public static readonly T Instance = new T();
+}
