@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class LanguageManager
 {
-    public Font font = new Font("English");
+    public Font font = new("English");
 
-    private Dictionary<string, string> _texts = new Dictionary<string, string>
+    private Dictionary<string, string> _texts = new()
     {
         ["SKIP_MISSION_FREE_DESCRIPTION"] = "Skip this mission for free?",
         ["SKIP_MISSION_VIDEO_AD_DESCRIPTION"] = "Watch a video to skip this mission.",

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class MissionManager : Singleton<MissionManager>
 {
-    private List<Mission> _missions = new List<Mission>
+    private List<Mission> _missions = new()
     {
         new Mission { varName = "mission_first_spell", missionValue = 1 },
         new Mission { varName = "mission_brew_potion", missionValue = 3 }

@@ -96,6 +96,9 @@ public class SkipMissionPopup : BasePopup
         CancelInvoke("_StartTalking");
         CancelInvoke("_ShowFailsafe");
 
+        Singleton<RewardedVideoManager>.Instance.videoCompleted -= _HandleVideoCompleted;
+        Singleton<RewardedVideoManager>.Instance.videoError -= _HandleVideoError;
+
         if (_cancelButtonDelegate != null)
         {
             _cancelButtonDelegate.Press -= _HandleCancelPressed;
@@ -168,6 +171,7 @@ public class SkipMissionPopup : BasePopup
             Singleton<RewardedVideoManager>.Instance.videoCompleted -= _HandleVideoCompleted;
             Singleton<RewardedVideoManager>.Instance.videoError -= _HandleVideoError;
             _ShowError();
+            return;
         }
 
         Invoke("_ShowFailsafe", 3f);

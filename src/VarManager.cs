@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class VarManager
 {
-    private Dictionary<string, object> _vars = new Dictionary<string, object>();
+    private Dictionary<string, object> _vars = new();
 
     public bool HasVar(string varName)
     {

@@ -1,13 +1,6 @@
 // Stand-in for the NGUI widget kit.
 using UnityEngine;
 
-public class UIButton : MonoBehaviour
-{
-    public bool isEnabled = true;
-}
+public class UIButton : MonoBehaviour { public bool isEnabled = true; }
 
-public class UILabel : MonoBehaviour
-{
-    public string text;
-    public Font trueTypeFont;
-}
+public class UILabel : MonoBehaviour { public string text; public Font trueTypeFont; }

@@ -82,7 +82,7 @@ namespace UnityEngine
             float end = _time + seconds;
             while (_invokes.Any(invoke => invoke.time <= end))
             {
-                var due = _invokes.OrderBy(invoke => invoke.time).First();
+                var due = _invokes.MinBy(invoke => invoke.time);
                 _invokes.Remove(due);
                 _time = due.time;
                 due.owner.Call(due.method);
@@ -93,11 +93,11 @@ namespace UnityEngine
 
     public record struct Vector3(float x, float y, float z);
 
-    public static class Random { public static float Range(float min, float max) => min + (float)System.Random.Shared.NextDouble() * (max - min); }
+    public static class Random { public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min); }
 
-    public class Font : Object { public Font(string name) { this.name = name; } }
+    public class Font : Object { public Font(string name) => this.name = name; }
 
-    // Missing art: each clip is a blank one-second placeholder.
+    // Missing art: each clip is blank, one second long.
     public class AnimationState { public float length = 1f; }
 
     public class Animation : Component

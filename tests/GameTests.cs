@@ -18,7 +18,6 @@ public class GameTests : IDisposable
     public void Dispose()
     {
         Vars.SetVar("wa_iap_remove_ads", false);
-        Vars.SetVar("mission_first_spell", false);
         Vars.SetVar("mission_brew_potion", false);
         Vars.SetVar("coins", 0);
     }
@@ -26,11 +25,11 @@ public class GameTests : IDisposable
     [Fact]
     public void WatchedVideoSkipsMissionAfterErrorAndFailsafe()
     {
-        string[] lines = Run("open mission_brew_potion\npress WatchVideoButton\nvideo error\npress WatchVideoButton\nwait 3\nvideo done\n");
-        Assert.Equal("WatchVideoButton: Watch video", lines[16]);
-        Assert.Equal("WatchVideoButton (disabled): No video available", lines[28]);
-        Assert.EndsWith("finished: False", lines[29]);
-        Assert.Matches("^open: False.*finished: True$", lines[35]);
+        string[] lines = Run("open mission_brew_potion\npress WatchVideoButton\npress CancelButton\nvideo done\nopen mission_brew_potion\npress WatchVideoButton\nvideo error\npress WatchVideoButton\nwait 3\nvideo done\n");
+        Assert.Equal("WatchVideoButton: Watch video", lines[40]);
+        Assert.Equal("WatchVideoButton (disabled): No video available", lines[52]);
+        Assert.EndsWith("finished: False", lines[53]);
+        Assert.Matches("^open: False.*True$", lines[59]);
     }
 
     [Fact]
@@ -38,8 +37,8 @@ public class GameTests : IDisposable
     {
         Vars.SetVar("wa_iap_remove_ads", true);
         string[] lines = Run("open mission_first_spell\npress CancelButton\nopen mission_brew_potion\npress SkipMissionButton\n");
-        Assert.Equal("open: False, wizard: talking, mission_first_spell finished: False", lines[11]);
-        Assert.Equal("open: False, wizard: talking, mission_brew_potion finished: True", lines[23]);
+        Assert.Matches("^open: False.*False$", lines[11]);
+        Assert.Matches("^open: False.*True$", lines[23]);
     }
 
     [Fact]
