@@ -13,10 +13,6 @@ public class SkipMissionPopup : BasePopup
     private Mission _missionToSkip;
     private CharacterAnimationController _wizardAnimator;
 
-    public SkipMissionPopup()
-    {
-    }
-
     protected override void _Init()
     {
         WBTools.AddFontChanger(this.gameObject);
